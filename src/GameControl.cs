@@ -415,6 +415,8 @@ public class GameControl : MonoBehaviour
         DataManager.Instance.m_nScore = 0;
         DataManager.Instance.m_nExp = 0;
         DataManager.Instance.m_nGold = 0;
+        DataManager.Instance.m_nFreeCash = 0;
+        DataManager.Instance.m_nZombieCount = 0;
         DataManager.Instance.m_nKillZombie = 0;
         DataManager.Instance.m_nHitZombie = 0;
         DataManager.Instance.m_nFireCount = 0;

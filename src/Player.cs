@@ -121,6 +121,7 @@ public class Account
 		GetPlayer().m_EquipWeapon[1].nDurability = 40;
 		
 		m_nCount = 999;
+		m_strdeviceUniqueIdentifier = SystemInfo.deviceUniqueIdentifier;
 		
 		// 옵션 
 		m_bMusicOption = true;

@@ -10,7 +10,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using TouchControlsKit;
-using Stores;
 
 public class PlayerControl : MonoBehaviour {
 

@@ -25,6 +25,7 @@ public class TitleScene : MonoBehaviour
 		string strDevice = "android";
 		
 		string uniqueID = SystemInfo.deviceUniqueIdentifier;
+		DataManager.Instance.SetIdentifier(uniqueID);
 		
 		if( DataManager.Instance.GetSaveData().IsHaveFile("l4d.bin") )
 		{

@@ -337,7 +337,7 @@ public class ZombieManager : MonoBehaviour {
 			// Objects on layer 26 load the howl and attack clips from the female folders.
 			m_acMonsterHowl[0] = SoundManager.Instance.LoadAudioClip("Sound/zombie/howl/female/zombie_howl_f0");
 			m_acMonsterHowl[1] = SoundManager.Instance.LoadAudioClip("Sound/zombie/howl/female/zombie_howl_f1");
-			m_acMonsterHowl[2] = SoundManager.Instance.LoadAudioClip("Sound/zombie/howlfemale//zombie_howl_f2");
+			m_acMonsterHowl[2] = SoundManager.Instance.LoadAudioClip("Sound/zombie/howl/female/zombie_howl_f2");
 			m_acMonsterHowl[3] = SoundManager.Instance.LoadAudioClip("Sound/zombie/howl/female/zombie_howl_f3");
 			m_acMonsterHowl[4] = SoundManager.Instance.LoadAudioClip("Sound/zombie/howl/female/zombie_howl_f4");
 			m_acMonsterHowl[5] = SoundManager.Instance.LoadAudioClip("Sound/zombie/howl/female/zombie_howl_f5");
