@@ -25,7 +25,10 @@ public abstract class GameTest : IDisposable
 		TCKInput.SetControl("Joystick0", 0f, 0f, TCKTouchPhase.NoTouch);
 		Frame.Load("blocked");
 		Frame.Step(0f);
-		typeof(DataManager).GetField("s_Instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		// The old instance's finalizer would clear the new one, so it is kept from running.
+		FieldInfo instance = typeof(DataManager).GetField("s_Instance", BindingFlags.NonPublic | BindingFlags.Static);
+		if (instance.GetValue(null) != null) GC.SuppressFinalize(instance.GetValue(null));
+		instance.SetValue(null, null);
 		UnityEngine.Random.InitState(7);
 		Time.timeScale = 1f;
 		UnityEngine.Screen.width = 1280;
