@@ -89,4 +89,18 @@ public abstract class GameTest : IDisposable
 
 	// The HP bar of the one zombie in the scene.
 	protected static UISlider ZombieHPBar { get { return Widget<UISlider>("NGUI_Slider_HP_Bar"); } }
+
+	protected static GameObject DropItem(string strPrefab, int nID, float fDistance)
+	{
+		GameObject objItem = UnityEngine.Object.Instantiate(Resources.Load(strPrefab)) as GameObject;
+		objItem.transform.position = Player.transform.position + new Vector3(0f, 1f, fDistance);
+		objItem.GetComponent<DropItemManager>().SetDropItem(nID);
+		return objItem;
+	}
+
+	// Walks to the Exit, waits for the result and presses its button.
+	protected static void FinishDayStage()
+	{
+		Run("key W down", "wait 7", "key W up", "wait 5", "tap OnPressResultPopup", "wait 0.1");
+	}
 }

@@ -179,14 +179,6 @@ public class InGameTests : GameTest
 		Assert.NotNull(GameObject.Find("CFXM_GroundHit"));
 	}
 
-	private static GameObject DropItem(string strPrefab, int nID, float fDistance)
-	{
-		GameObject objItem = Object.Instantiate(Resources.Load(strPrefab)) as GameObject;
-		objItem.transform.position = Player.transform.position + new Vector3(0f, 1f, fDistance);
-		objItem.GetComponent<DropItemManager>().SetDropItem(nID);
-		return objItem;
-	}
-
 	[Fact]
 	public void ZombieHPFollowsTheDayAndItsEvent()
 	{
