@@ -212,6 +212,8 @@ public class InGameTests : GameTest
 		Assert.Null(GameObject.FindGameObjectWithTag("Enemy"));
 		Assert.Empty(Object.FindObjectsOfType<DropItemManager>());
 		Assert.NotNull(GameObject.Find("SmokePuff"));
+		Run("wait 1.1");
+		Assert.Null(GameObject.Find("SmokePuff"));
 
 		DataManager.Instance.m_nItemDropRate = 9;
 		Zombie(0f, 20f);
