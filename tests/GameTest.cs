@@ -25,16 +25,22 @@ public abstract class GameTest : IDisposable
 		TCKInput.SetControl("Joystick0", 0f, 0f, TCKTouchPhase.NoTouch);
 		Frame.Load("blocked");
 		Frame.Step(0f);
-		// The old instance's finalizer would clear the new one, so it is kept from running.
-		FieldInfo instance = typeof(DataManager).GetField("s_Instance", BindingFlags.NonPublic | BindingFlags.Static);
-		if (instance.GetValue(null) != null) GC.SuppressFinalize(instance.GetValue(null));
-		instance.SetValue(null, null);
+		NewDataManager();
 		UnityEngine.Random.InitState(7);
 		Time.timeScale = 1f;
 		UnityEngine.Screen.width = 1280;
 		UnityEngine.Screen.height = 720;
 		SystemInfo.deviceUniqueIdentifier = "test-device";
 		Application.systemLanguage = SystemLanguage.English;
+	}
+
+	// As when the game starts anew: the next DataManager.Instance is a fresh one. The old
+	// instance's finalizer would clear the new one, so it is kept from running.
+	protected static void NewDataManager()
+	{
+		FieldInfo instance = typeof(DataManager).GetField("s_Instance", BindingFlags.NonPublic | BindingFlags.Static);
+		if (instance.GetValue(null) != null) GC.SuppressFinalize(instance.GetValue(null));
+		instance.SetValue(null, null);
 	}
 
 	public void Dispose()

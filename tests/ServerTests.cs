@@ -1,7 +1,6 @@
 // Jobs 2, 4, 5, 14 and 20 against the server stand-in, and the mended device id, device binding
 // and stage figures.
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -14,14 +13,6 @@ public class ServerTests : GameTest
 		SaveData save = new SaveData();
 		save.SaveGameData<SaveData>(save, "l4d.bin");
 		SystemInfo.deviceUniqueIdentifier = strHere;
-	}
-
-	// The game started anew: a fresh DataManager reads the save.
-	private static void Restart()
-	{
-		FieldInfo instance = typeof(DataManager).GetField("s_Instance", BindingFlags.NonPublic | BindingFlags.Static);
-		System.GC.SuppressFinalize(instance.GetValue(null));
-		instance.SetValue(null, null);
 	}
 
 	[Fact]
@@ -125,7 +116,7 @@ public class ServerTests : GameTest
 		Assert.Equal("Lobby", Scene);
 		Assert.Equal(new[] { nGold, 0, 0, 1, 0 }, m_Server.GetAccount("test-device"));
 
-		Restart();
+		NewDataManager();
 		Run("load Title", "wait 3.1", "tap OnStartButton", "wait 1.1");
 		Assert.Equal("Lobby", Scene);
 		Assert.Equal(nGold, DataManager.Instance.GetAccount().GetGold());

@@ -50,7 +50,7 @@ namespace UnityEngine
 				{
 					if (routine.Value >= frameCount) continue;
 					b.m_lstCoroutines.Remove(routine);
-					if (Run(b, routine.Key)) b.m_lstCoroutines.Add(new KeyValuePair<IEnumerator, int>(routine.Key, frameCount));
+					if (Run(routine.Key)) b.m_lstCoroutines.Add(new KeyValuePair<IEnumerator, int>(routine.Key, frameCount));
 				}
 			}
 
@@ -78,15 +78,31 @@ namespace UnityEngine
 
 		private static bool Runs(MonoBehaviour b) { return b && b.enabled && b.gameObject.activeInHierarchy; }
 
-		private static bool Run(MonoBehaviour b, IEnumerator routine)
+		private static bool Run(IEnumerator routine)
 		{
 			try { return routine.MoveNext(); }
 			catch (Exception e) { Debug.LogError(e); return false; }
 		}
 
+		private static readonly Dictionary<Tuple<Type, string, int>, MethodInfo> s_dicMethods = new Dictionary<Tuple<Type, string, int>, MethodInfo>();
+
+		// A script's method by name and argument count, looked up once per type.
+		internal static MethodInfo FindMethod(Type type, string strMethod, int nArgs)
+		{
+			Tuple<Type, string, int> key = Tuple.Create(type, strMethod, nArgs);
+			MethodInfo method;
+			if (!s_dicMethods.TryGetValue(key, out method))
+			{
+				method = type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+					.FirstOrDefault(m => m.Name == strMethod && m.GetParameters().Length == nArgs);
+				s_dicMethods[key] = method;
+			}
+			return method;
+		}
+
 		private static void Call(MonoBehaviour b, string strMethod)
 		{
-			MethodInfo method = b.GetType().GetMethod(strMethod, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+			MethodInfo method = FindMethod(b.GetType(), strMethod, 0);
 			if (method != null) Invoke(b, method, null);
 		}
 

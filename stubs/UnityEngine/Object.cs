@@ -126,8 +126,7 @@ namespace UnityEngine
 		{
 			foreach (MonoBehaviour behaviour in m_lstComponents.OfType<MonoBehaviour>().ToArray())
 			{
-				MethodInfo method = behaviour.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-					.FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length == nArgs);
+				MethodInfo method = Frame.FindMethod(behaviour.GetType(), methodName, nArgs);
 				if (method != null) Frame.Invoke(behaviour, method, nArgs == 0 ? null : new object[] { value });
 			}
 		}

@@ -45,29 +45,30 @@ namespace UnityEngine
 
 		private static Collider[] Colliders()
 		{
-			return Frame.s_lstObjects.Where(o => o && o.activeInHierarchy).SelectMany(o => o.m_lstComponents).OfType<Collider>().Where(c => c && c.enabled).ToArray();
+			return Object.FindObjectsOfType<Collider>().Where(c => c.enabled).ToArray();
 		}
 
 		internal static void Step()
 		{
 			Collider[] cols = Colliders();
+			Rigidbody[] bodies = cols.Select(c => c.GetComponent<Rigidbody>()).ToArray();
+			Vector3[] centers = cols.Select(c => c.worldCenter).ToArray();
 			HashSet<Tuple<Collider, Collider>> setNow = new HashSet<Tuple<Collider, Collider>>();
 			for (int i = 0; i < cols.Length; i++)
 			{
 				for (int j = i + 1; j < cols.Length; j++)
 				{
 					Collider a = cols[i], b = cols[j];
-					Rigidbody ra = a.GetComponent<Rigidbody>(), rb = b.GetComponent<Rigidbody>();
-					if (ra == null && rb == null || a.gameObject == b.gameObject || !a || !b) continue;
+					if (bodies[i] == null && bodies[j] == null || a.gameObject == b.gameObject) continue;
 					float fReach = a.radius + b.radius;
-					Vector3 d = b.worldCenter - a.worldCenter;
+					Vector3 d = centers[j] - centers[i];
 					if (d.magnitude >= fReach + SKIN) continue;
 
 					Tuple<Collider, Collider> pair = Tuple.Create(a, b);
 					setNow.Add(pair);
 					if (!s_setContacts.Contains(pair)) Enter(a, b);
 					if (a.isTrigger || b.isTrigger || d.magnitude >= fReach) continue;
-					Push(a, ra, b, rb, d, fReach);
+					Push(a, bodies[i], b, bodies[j], d, fReach);
 				}
 			}
 			s_setContacts = setNow;
