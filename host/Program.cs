@@ -69,6 +69,13 @@ public static class Host
 				DataManager.Instance.m_nDay = int.Parse(words[1]);
 				DataManager.Instance.m_bNight = words[2] == "night";
 				break;
+			case "equip":
+				int nSlot = int.Parse(words[1]), nItem = int.Parse(words[2]), nStack = int.Parse(words[3]);
+				if (nSlot < 1 || nSlot > 3) throw new ArgumentException("no item slot " + nSlot + "; slots are 1 to 3");
+				EquipedItems[] equiped = DataManager.Instance.GetAccount().GetPlayer().m_EquipedItems;
+				equiped[nSlot - 1].nID = nItem;
+				equiped[nSlot - 1].nStack = nStack;
+				break;
 			case "load": Frame.Load(words[1]); break;
 			case "show": Console.Write(Screen()); break;
 			default: throw new ArgumentException("unknown command " + words[0]);

@@ -17,10 +17,7 @@ public class InGameTests : GameTest
 	{
 		Player player = DataManager.Instance.GetAccount().GetPlayer();
 		player.SetLevel(3);
-		player.m_EquipedItems[0].nID = 1303;
-		player.m_EquipedItems[0].nStack = 2;
-		player.m_EquipedItems[1].nID = 1202;
-		player.m_EquipedItems[1].nStack = 1;
+		Run("equip 1 1303 2", "equip 2 1202 1");
 		StartStage(1, false);
 		Run("wait 0.2");
 
@@ -93,8 +90,7 @@ public class InGameTests : GameTest
 	public void AConsumableInASlotHealsByItsGaugeAndIsUsedUp()
 	{
 		DataManager.Instance.GetAccount().AddInvenItem(1303);
-		DataManager.Instance.GetAccount().GetPlayer().m_EquipedItems[0].nID = 1303;
-		DataManager.Instance.GetAccount().GetPlayer().m_EquipedItems[0].nStack = 1;
+		Run("equip 1 1303 1");
 		StartStage(1, false);
 		PlayerControl.SetHP(50f);
 		Run("tap OnPressItemSlot ib_ItemSlot01Button");
