@@ -639,7 +639,7 @@ public class GameControl : MonoBehaviour
             m_nResultStarCount = 0;
 
         if (m_nResultStarCount <= 0)
-            m_sprResultPopup.color = new Color(128.0f, 0.0f, 0.0f);
+            m_sprResultPopup.color = new Color(128.0f / 255.0f, 0.0f, 0.0f);
     }
 
     void SetEquipItem()
@@ -1148,7 +1148,7 @@ public class GameControl : MonoBehaviour
 
         if (m_fResultOpenCount < 2.0f)
             return;
-        else if (m_fResultOpenCount < 2.2f)
+        else if (m_fResultOpenCount < 2.2f || m_bResultPopup == false)
         {
             if (m_bResultPopup == false)
             {
@@ -1489,6 +1489,8 @@ public class GameControl : MonoBehaviour
                 m_sprHeartBeat.alpha = m_fHeartBeatTime;
             }
         }
+        else
+            m_sprHeartBeat.enabled = false;
     }
 
     private void UpdateCombo()

@@ -69,6 +69,7 @@ public class LoginScene : MonoBehaviour {
     public void OnClickLoginButton()
     {
         m_texFade.enabled = true;
+        m_bFadeIn = false;
         m_bFadeOut = true;
         m_fFadeCount = 0.0f;
     }

@@ -28,10 +28,10 @@ public class MonsterDamageView : MonoBehaviour
         transform.parent = m_UIRoot.transform;
         SetEnable(false);
 
-        m_sprNumber1000.color = new Color(0, 128, 128);
-        m_sprNumber100.color = new Color(0, 128, 128);
-        m_sprNumber10.color = new Color(0, 128, 128);
-        m_sprNumber1.color = new Color(0, 128, 128);
+        m_sprNumber1000.color = new Color(0, 128.0f / 255.0f, 128.0f / 255.0f);
+        m_sprNumber100.color = new Color(0, 128.0f / 255.0f, 128.0f / 255.0f);
+        m_sprNumber10.color = new Color(0, 128.0f / 255.0f, 128.0f / 255.0f);
+        m_sprNumber1.color = new Color(0, 128.0f / 255.0f, 128.0f / 255.0f);
     }
 
     void Update ()
@@ -89,6 +89,10 @@ public class MonsterDamageView : MonoBehaviour
         {
             m_sprNumber1000.enabled = false;
             m_fDamageFixedPos = -0.02f;
+        }
+        else
+        {
+            m_fDamageFixedPos = 0.0f;
         }
 
         // Splits the value into digits, e.g. 1234 gives 1, 2, 3 and 4; each digit selects the

@@ -70,7 +70,7 @@ public class PlayerData : XmlDataLoad
 				{
 					if (xr_player.IsStartElement("endurance"))
 					{
-						stats.fEndurance = Convert.ToInt32(xr_player.ReadString());
+						stats.fEndurance = (float)Convert.ToDouble(xr_player.ReadString());
 					}
 					xr_player.ReadEndElement();
 				}
@@ -79,7 +79,7 @@ public class PlayerData : XmlDataLoad
 				{
 					if (xr_player.IsStartElement("speed"))
 					{
-						stats.fSpeed = Convert.ToInt32(xr_player.ReadString());
+						stats.fSpeed = (float)Convert.ToDouble(xr_player.ReadString());
 					}
 					xr_player.ReadEndElement();
 				}

@@ -39,9 +39,14 @@ public class SaveData
         	string path = pathForDocumentsFile(filename);
         	BinaryFormatter inStream = new BinaryFormatter();
         	FileStream f = new FileStream(path, FileMode.Open);
-        	T obj = (T)inStream.Deserialize(f);
-        	f.Close();
-    		return obj;
+        	try
+        	{
+        		return (T)inStream.Deserialize(f);
+        	}
+        	finally
+        	{
+        		f.Close();
+        	}
 	} 
 
 	public bool IsHaveFile(string filename)
@@ -102,7 +107,7 @@ public class SaveData
 		{
 			string path = Application.dataPath;
 			path = path.Substring(0, path.LastIndexOf('/'));
-			return Path.Combine(path, "/Users/QuavaRio/"+filename);
+			return Path.Combine(path, filename);
 		}
 	}
 };

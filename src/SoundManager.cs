@@ -17,8 +17,8 @@ public class SoundManager : MonoBehaviour
 	
 	private AudioSource m_asDayOverBG;
 	
-	// Constructor
-	public SoundManager()
+	// Awake: the engine allows no resource loading from a component's constructor
+	void Awake()
 	{
 		if(s_Instance != null)
 			return;
@@ -74,9 +74,8 @@ public class SoundManager : MonoBehaviour
 	
 	public void StopSound(AudioClip ac)
 	{
-		AudioSource SoundBox = gameObject.AddComponent <AudioSource>();
-		SoundBox.clip = ac;
-		SoundBox.Stop();
+		foreach (AudioSource SoundBox in GetComponents<AudioSource>())
+			if (SoundBox.clip == ac) SoundBox.Stop();
 	}
 	
 	void PlayDefaultSound(AudioClip ac, bool bLoop = false)
@@ -91,6 +90,7 @@ public class SoundManager : MonoBehaviour
 		SoundBox.spatialBlend = 0.5f;
 		
 		SoundBox.Play();	
+		if (!bLoop) Destroy(SoundBox, ac ? ac.length : 0f);
 	}
 	
 	public void PlayAlarmSound(bool bLongAlarm = false, bool bLoop = false)
@@ -124,7 +124,7 @@ public class SoundManager : MonoBehaviour
 	
 	public void StopDayOverBG()
 	{
-		m_asDayOverBG.Stop();	
+		if (m_asDayOverBG != null) m_asDayOverBG.Stop();	
 	}
 	
 	public void PlayResultSound (bool bSuccess)
@@ -191,6 +191,7 @@ public class SoundManager : MonoBehaviour
 		SoundBox.spatialBlend = 0.5f;
 		
 		SoundBox.Play();
+		if (!bLoop) Destroy(SoundBox, acSound ? acSound.length : 0f);
 	}
 
 	public void PlayAudioClip(AudioClip acSound, float fVolume, bool bLoop = false)
@@ -206,6 +207,7 @@ public class SoundManager : MonoBehaviour
 		SoundBox.volume = fVolume;
 		
 		SoundBox.Play();
+		if (!bLoop) Destroy(SoundBox, acSound ? acSound.length : 0f);
 	}
 	
 	public void PlayAudioClip(AudioClip acSound, bool bLoop, float fVolume)
@@ -221,6 +223,7 @@ public class SoundManager : MonoBehaviour
 		SoundBox.volume = fVolume;
 		
 		SoundBox.Play();
+		if (!bLoop) Destroy(SoundBox, acSound ? acSound.length : 0f);
 	}
 	
 	public void PlayAudioClip(AudioClip acSound, bool bLoop, bool bAwake, float fPanLevel, float fVolume)
@@ -236,5 +239,6 @@ public class SoundManager : MonoBehaviour
 		SoundBox.volume = fVolume;
 		
 		SoundBox.Play();
+		if (!bLoop) Destroy(SoundBox, acSound ? acSound.length : 0f);
 	}
 }

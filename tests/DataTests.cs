@@ -33,6 +33,18 @@ public class DataTests : GameTest
 		Assert.Equal(1004, players.GetID(3));
 		Assert.Equal(0f, players.GetSpeed(1));
 
+		// Endurance and speed are floats, so a fractional value in the file loads as it is.
+		string strFile = Path.Combine(System.AppContext.BaseDirectory, "Resources", "player_data.xml");
+		string strXml = File.ReadAllText(strFile);
+		File.WriteAllText(strFile, strXml.Replace("<endurance>100</endurance>", "<endurance>100.5</endurance>").Replace("<speed>100</speed>", "<speed>100.5</speed>"));
+		try
+		{
+			players = new PlayerData();
+			Assert.Equal(100.5f, players.GetEndurance(1001));
+			Assert.Equal(100.5f, players.GetSpeed(1001));
+		}
+		finally { File.WriteAllText(strFile, strXml); }
+
 		TextData texts = DataManager.Instance.GetTextData();
 		Assert.Equal(" Gold", texts.GetComment(1402));
 		Assert.Equal(" 골드", texts.GetComment_kr(1402));

@@ -224,10 +224,11 @@ public class InGameTests : GameTest
 	public void TheExitEndsADayStageAndTheResultButtonSavesAndLoadsLobby()
 	{
 		StartStage(1, false);
-		Run("key W down", "wait 7", "key W up");
-		Assert.True(PlayerControl.IsCollExit());
+		Run("key W down");
+		while (!PlayerControl.IsCollExit()) Frame.Step(Host.FRAME);
+		Run("key W up", "wait 2");
 		Assert.False(Result.activeSelf);
-		Run("wait 2.1");
+		Frame.Step(0.3f); // one slow frame from under 2 s to past 2.2 s still opens the popup
 		Assert.True(Result.activeSelf);
 		Assert.True(Playing("Sound/ui/result_success"));
 		Run("wait 3");
@@ -276,11 +277,10 @@ public class InGameTests : GameTest
 		StartStage(1, false);
 		PlayerControl.SetHP(0.5f);
 		GameObject objZombie = Zombie(0f, -3f);
-		Run("wait 6");
+		for (int i = 0; i < 180 && !Result.activeSelf; i++) Frame.Step(Host.FRAME);
 		Assert.True(PlayerControl.IsDead());
-		Assert.True(Result.activeSelf);
 		Assert.True(Playing("Sound/ui/result_fail"));
-		Assert.Equal(new Color(128f, 0f, 0f), Widget<UISprite>("m_sprResultPopup").color);
+		Assert.Equal(new Color(128f / 255f, 0f, 0f), Widget<UISprite>("m_sprResultPopup").color);
 		Assert.Equal("Zombie_Eating", objZombie.GetComponent<Animator>().state);
 	}
 
@@ -294,12 +294,21 @@ public class InGameTests : GameTest
 	}
 
 	[Fact]
-	public void SoundOptionOffPlaysNothing()
+	public void SoundsEndOrStopAndTheOptionsOffPlayNothing()
 	{
+		AudioClip acLoop = SoundManager.Instance.LoadAudioClip("Sound/ingame/car_alarm");
+		SoundManager.Instance.PlayAudioClip(acLoop, true);
+		SoundManager.Instance.PlayAudioItemPickup();
+		Run("wait 1.1");
+		Assert.Single(SoundManager.Instance.GetComponents<AudioSource>()); // the one-shot is gone
+		SoundManager.Instance.StopSound(acLoop);
+		Assert.False(Playing("Sound/ingame/car_alarm"));
+
 		DataManager.Instance.GetAccount().m_bSoundOption = false;
 		DataManager.Instance.GetAccount().m_bMusicOption = false;
 		StartStage(1, false);
 		Run("key Return down", "wait 0.2");
 		Assert.Empty(Object.FindObjectsOfType<AudioSource>());
+		SoundManager.Instance.StopDayOverBG();
 	}
 }

@@ -78,7 +78,10 @@ namespace UnityEngine
 		public string text;
 	}
 
-	public class AudioClip : Object { }
+	public class AudioClip : Object
+	{
+		public float length;
+	}
 
 	public class AudioSource : Behaviour
 	{
@@ -153,7 +156,8 @@ namespace UnityEngine
 				string strFile = Path.Combine(AppContext.BaseDirectory, "Resources", path + ".xml");
 				return File.Exists(strFile) ? new TextAsset { name = path, text = File.ReadAllText(strFile) } : null;
 			}
-			if (type == typeof(AudioClip)) return new AudioClip { name = path };
+			// A blank clip of one second.
+			if (type == typeof(AudioClip)) return new AudioClip { name = path, length = 1f };
 
 			Func<string, GameObject> build;
 			int nSlash = path.LastIndexOf('/');

@@ -13,6 +13,7 @@ namespace UnityEngine
 		internal static readonly List<GameObject> s_lstObjects = new List<GameObject>();
 		internal static readonly List<MonoBehaviour> s_lstBehaviours = new List<MonoBehaviour>();
 		internal static readonly List<Object> s_lstDestroy = new List<Object>();
+		internal static readonly List<KeyValuePair<Object, float>> s_lstDelayed = new List<KeyValuePair<Object, float>>();
 		private static string s_strPendingLevel;
 
 		public static int frameCount;
@@ -55,6 +56,8 @@ namespace UnityEngine
 			}
 
 			Physics.Step();
+			s_lstDestroy.AddRange(s_lstDelayed.Where(d => d.Value <= Time.time).Select(d => d.Key));
+			s_lstDelayed.RemoveAll(d => d.Value <= Time.time);
 			FlushDestroy();
 			Input.EndFrame();
 
@@ -100,7 +103,7 @@ namespace UnityEngine
 			return method;
 		}
 
-		private static void Call(MonoBehaviour b, string strMethod)
+		internal static void Call(MonoBehaviour b, string strMethod)
 		{
 			MethodInfo method = FindMethod(b.GetType(), strMethod, 0);
 			if (method != null) Invoke(b, method, null);

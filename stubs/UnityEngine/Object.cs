@@ -50,6 +50,12 @@ namespace UnityEngine
 			if (obj) Frame.s_lstDestroy.Add(obj);
 		}
 
+		// Destroyed at the end of the first frame whose game time reaches t seconds from now.
+		public static void Destroy(Object obj, float t)
+		{
+			if (obj) Frame.s_lstDelayed.Add(new KeyValuePair<Object, float>(obj, Time.time + t));
+		}
+
 		public static T FindObjectOfType<T>() where T : Component { return FindObjectsOfType<T>().FirstOrDefault(); }
 
 		public static T[] FindObjectsOfType<T>(bool includeInactive = false) where T : Component
@@ -89,6 +95,7 @@ namespace UnityEngine
 		{
 			Component component = (Component)Activator.CreateInstance(type, true);
 			Attach(component);
+			if (component is MonoBehaviour && activeInHierarchy) Frame.Call((MonoBehaviour)component, "Awake");
 			return component;
 		}
 
@@ -159,6 +166,7 @@ namespace UnityEngine
 		internal override bool IsAlive { get { return !m_bDestroyed && m_gameObject != null && !m_gameObject.m_bDestroyed; } }
 
 		public T GetComponent<T>() { return m_gameObject.GetComponent<T>(); }
+		public T[] GetComponents<T>() { return m_gameObject.m_lstComponents.Where(c => c).OfType<T>().ToArray(); }
 		public T GetComponentInChildren<T>() { return m_gameObject.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() { return m_gameObject.GetComponentsInChildren<T>(); }
 		public void SendMessage(string methodName, object value) { m_gameObject.SendMessage(methodName, value); }
