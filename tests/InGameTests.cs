@@ -225,7 +225,8 @@ public class InGameTests : GameTest
 	{
 		StartStage(1, false);
 		Run("key W down");
-		while (!PlayerControl.IsCollExit()) Frame.Step(Host.FRAME);
+		for (int i = 0; i < 210 && !PlayerControl.IsCollExit(); i++) Frame.Step(Host.FRAME);
+		Assert.True(PlayerControl.IsCollExit());
 		Run("key W up", "wait 2");
 		Assert.False(Result.activeSelf);
 		Frame.Step(0.3f); // one slow frame from under 2 s to past 2.2 s still opens the popup
@@ -279,6 +280,7 @@ public class InGameTests : GameTest
 		GameObject objZombie = Zombie(0f, -3f);
 		for (int i = 0; i < 180 && !Result.activeSelf; i++) Frame.Step(Host.FRAME);
 		Assert.True(PlayerControl.IsDead());
+		Assert.True(Result.activeSelf);
 		Assert.True(Playing("Sound/ui/result_fail"));
 		Assert.Equal(new Color(128f / 255f, 0f, 0f), Widget<UISprite>("m_sprResultPopup").color);
 		Assert.Equal("Zombie_Eating", objZombie.GetComponent<Animator>().state);
