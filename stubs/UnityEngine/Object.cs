@@ -107,6 +107,7 @@ namespace UnityEngine
 		}
 
 		public T GetComponent<T>() { return m_lstComponents.Where(c => c).OfType<T>().FirstOrDefault(); }
+		public T[] GetComponents<T>() { return m_lstComponents.Where(c => c).OfType<T>().ToArray(); }
 
 		public T GetComponentInChildren<T>() { return GetComponentsInChildren<T>().FirstOrDefault(); }
 
@@ -166,7 +167,7 @@ namespace UnityEngine
 		internal override bool IsAlive { get { return !m_bDestroyed && m_gameObject != null && !m_gameObject.m_bDestroyed; } }
 
 		public T GetComponent<T>() { return m_gameObject.GetComponent<T>(); }
-		public T[] GetComponents<T>() { return m_gameObject.m_lstComponents.Where(c => c).OfType<T>().ToArray(); }
+		public T[] GetComponents<T>() { return m_gameObject.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() { return m_gameObject.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() { return m_gameObject.GetComponentsInChildren<T>(); }
 		public void SendMessage(string methodName, object value) { m_gameObject.SendMessage(methodName, value); }
