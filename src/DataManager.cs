@@ -20,7 +20,7 @@ public class DataManager
 	public int m_nFireCount;
 	public int m_nCombo;
 	public int m_nMaxCombo;
-	public float m_fComboFalgCount;
+	public float m_fComboFlagCount;
 	public bool m_bComboFlag;
 	public bool m_bResult;
 	public bool m_bNight;

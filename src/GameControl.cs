@@ -23,7 +23,7 @@ public class GameControl : MonoBehaviour
     public UIButton m_ibMessageYes; // 메시지 박스 버튼 yes
     public UIButton m_ibMessageOK; // 메시지 박스 버튼 ok
     public UILabel m_lbMessage; // 메시지 박스 텍스트
-    private MessageBoxType m_eMessagBoxType;
+    private MessageBoxType m_eMessageBoxType;
     private MESSAGE_TYPE m_eMessageType;
     private float m_fMessageTime;
 
@@ -111,7 +111,7 @@ public class GameControl : MonoBehaviour
     // Player Control //------------------------------
 
     private GameObject m_objPlayer;
-    private PLAYER_STATUS m_ePlayerStaus; // 이동 상태
+    private PLAYER_STATUS m_ePlayerStatus; // 이동 상태
     private Vector3 m_vecPlayerPos; // 이동 좌표
 
     private float m_fIdleTime;
@@ -327,7 +327,7 @@ public class GameControl : MonoBehaviour
     void InitGraphicsOption()
     {
         int nWidth = DataManager.Instance.m_Resolution.nWidth;
-        int nHeigth = DataManager.Instance.m_Resolution.nHeight;
+        int nHeight = DataManager.Instance.m_Resolution.nHeight;
 
         VignetteAndChromaticAberration cameraVC = GetComponent<VignetteAndChromaticAberration>();
         BloomAndFlares cameraBF = GetComponent<BloomAndFlares>();
@@ -345,7 +345,7 @@ public class GameControl : MonoBehaviour
             if (cameraSAO)
                 cameraSAO.enabled = false;
 
-            if (nWidth > 640 && nHeigth > 360)
+            if (nWidth > 640 && nHeight > 360)
             {
                 Screen.SetResolution(640, 360, true);
                 DataManager.Instance.m_Resolution.bChangeResolution = true;
@@ -359,7 +359,7 @@ public class GameControl : MonoBehaviour
             if (cameraSAO)
                 cameraSAO.enabled = false;
 
-            if (nWidth > 800 && nHeigth > 480)
+            if (nWidth > 800 && nHeight > 480)
             {
                 Screen.SetResolution(800, 480, true);
                 DataManager.Instance.m_Resolution.bChangeResolution = true;
@@ -373,7 +373,7 @@ public class GameControl : MonoBehaviour
             if (cameraSAO)
                 cameraSAO.enabled = false;
 
-            if (nWidth > 1024 && nHeigth > 600)
+            if (nWidth > 1024 && nHeight > 600)
             {
                 Screen.SetResolution(1024, 600, true);
                 DataManager.Instance.m_Resolution.bChangeResolution = true;
@@ -384,7 +384,7 @@ public class GameControl : MonoBehaviour
             if (cameraSAO)
                 cameraSAO.enabled = false;
 
-            if (nWidth > 1024 && nHeigth > 600)
+            if (nWidth > 1024 && nHeight > 600)
             {
                 Screen.SetResolution(1024, 600, true);
                 DataManager.Instance.m_Resolution.bChangeResolution = true;
@@ -392,7 +392,7 @@ public class GameControl : MonoBehaviour
         }
         else
         {
-            if (nWidth > 1280 && nHeigth > 720)
+            if (nWidth > 1280 && nHeight > 720)
             {
                 Screen.SetResolution(1280, 720, true);
                 DataManager.Instance.m_Resolution.bChangeResolution = true;
@@ -422,7 +422,7 @@ public class GameControl : MonoBehaviour
         DataManager.Instance.m_nFireCount = 0;
         DataManager.Instance.m_nCombo = 0;
         DataManager.Instance.m_nMaxCombo = 0;
-        DataManager.Instance.m_fComboFalgCount = 0.0f;
+        DataManager.Instance.m_fComboFlagCount = 0.0f;
         DataManager.Instance.m_bComboFlag = false;
         DataManager.Instance.m_bResult = false;
 
@@ -969,7 +969,7 @@ public class GameControl : MonoBehaviour
 
     private void UpdateMessageBox()
     {
-        if (m_eMessagBoxType == MessageBoxType.e_Disable)
+        if (m_eMessageBoxType == MessageBoxType.e_Disable)
         {
             if (m_lbMessage.enabled == true)
             {
@@ -1504,28 +1504,28 @@ public class GameControl : MonoBehaviour
         if (DataManager.Instance.m_bComboFlag == false)
             return;
 
-        DataManager.Instance.m_fComboFalgCount += Time.deltaTime;
+        DataManager.Instance.m_fComboFlagCount += Time.deltaTime;
 
-        if (DataManager.Instance.m_fComboFalgCount <= 1.2f)
+        if (DataManager.Instance.m_fComboFlagCount <= 1.2f)
         {
             if (DataManager.Instance.m_nCombo >= 2)
             {
-                if (DataManager.Instance.m_fComboFalgCount <= 0.7f)
+                if (DataManager.Instance.m_fComboFlagCount <= 0.7f)
                     SetCombo(DataManager.Instance.m_nCombo, 1.0f);
                 else
-                    SetCombo(DataManager.Instance.m_nCombo, (1.2f - DataManager.Instance.m_fComboFalgCount) * 2.0f);
+                    SetCombo(DataManager.Instance.m_nCombo, (1.2f - DataManager.Instance.m_fComboFlagCount) * 2.0f);
             }
         }
-        else if (DataManager.Instance.m_fComboFalgCount > 1.2f)
+        else if (DataManager.Instance.m_fComboFlagCount > 1.2f)
         {
             if (m_sprComboText.enabled == true)
                 SetCombo(0, 1.0f, false);
         }
 
-        if (DataManager.Instance.m_fComboFalgCount > 1.5f)
+        if (DataManager.Instance.m_fComboFlagCount > 1.5f)
         {
             DataManager.Instance.m_nCombo = 0;
-            DataManager.Instance.m_fComboFalgCount = 0.0f;
+            DataManager.Instance.m_fComboFlagCount = 0.0f;
             DataManager.Instance.m_bComboFlag = false;
         }
     }
@@ -1595,7 +1595,7 @@ public class GameControl : MonoBehaviour
 
         bool bWeaponUse = m_objPlayer.GetComponent<PlayerControl>().IsWeaponEnable();
 
-        if (m_ePlayerStaus == PLAYER_STATUS.e_STOP)
+        if (m_ePlayerStatus == PLAYER_STATUS.e_STOP)
         {
             if (m_bReload == true)
                 return;
@@ -1642,7 +1642,7 @@ public class GameControl : MonoBehaviour
                 }
             }
         }
-        else if (m_ePlayerStaus == PLAYER_STATUS.e_MOVE)
+        else if (m_ePlayerStatus == PLAYER_STATUS.e_MOVE)
         {
             if (m_bReload == true)
                 return;
@@ -1666,7 +1666,7 @@ public class GameControl : MonoBehaviour
                 m_bMoveStop = false;
             }
         }
-        else if (m_ePlayerStaus == PLAYER_STATUS.e_FIRE)
+        else if (m_ePlayerStatus == PLAYER_STATUS.e_FIRE)
         {
             if (m_bReload == true)
                 return;
@@ -1749,7 +1749,7 @@ public class GameControl : MonoBehaviour
             else
                 m_objPlayer.SendMessage("WeaponAniPlay");
         }
-        else if (m_ePlayerStaus == PLAYER_STATUS.e_PUNCH)
+        else if (m_ePlayerStatus == PLAYER_STATUS.e_PUNCH)
         {
             if (m_bPunch == true && m_fPunchTime == 0.0f)
             {
@@ -1782,7 +1782,7 @@ public class GameControl : MonoBehaviour
             {
                 SetPunch();
 
-                m_ePlayerStaus = PLAYER_STATUS.e_STOP;
+                m_ePlayerStatus = PLAYER_STATUS.e_STOP;
                 m_objPlayer.SendMessage("AnimationPlay", "Idle");
             }
 
@@ -1854,13 +1854,13 @@ public class GameControl : MonoBehaviour
 
             m_objPlayer.transform.eulerAngles = new Vector3(0, Angle + 90.0f, 0);
 
-            if (m_ePlayerStaus == PLAYER_STATUS.e_STOP)
-                m_ePlayerStaus = PLAYER_STATUS.e_MOVE;
+            if (m_ePlayerStatus == PLAYER_STATUS.e_STOP)
+                m_ePlayerStatus = PLAYER_STATUS.e_MOVE;
         }
         else if (TCKInput.GetTouchPhase("Joystick0") == TCKTouchPhase.NoTouch &&
-            m_ePlayerStaus == PLAYER_STATUS.e_MOVE)
+            m_ePlayerStatus == PLAYER_STATUS.e_MOVE)
         {
-            m_ePlayerStaus = PLAYER_STATUS.e_STOP;
+            m_ePlayerStatus = PLAYER_STATUS.e_STOP;
         }
     }
 
@@ -1913,7 +1913,7 @@ public class GameControl : MonoBehaviour
         // 발사버튼 누르기 혹은 땔때 하나만 작동됨
         if (Input.GetKeyUp(KeyCode.Space))
         {
-            m_ePlayerStaus = PLAYER_STATUS.e_STOP;
+            m_ePlayerStatus = PLAYER_STATUS.e_STOP;
             m_objPlayer.SendMessage("SetUsedWeapon", false);
             m_bUsedWeapon = false;
         }
@@ -1969,17 +1969,17 @@ public class GameControl : MonoBehaviour
             Input.GetKey(KeyCode.DownArrow) || Input.GetKey(KeyCode.S) ||
             Input.GetKey(KeyCode.LeftArrow) || Input.GetKey(KeyCode.A))
         {
-            if (m_ePlayerStaus == PLAYER_STATUS.e_STOP)
-                m_ePlayerStaus = PLAYER_STATUS.e_MOVE;
+            if (m_ePlayerStatus == PLAYER_STATUS.e_STOP)
+                m_ePlayerStatus = PLAYER_STATUS.e_MOVE;
         }
         if (Input.GetKeyUp(KeyCode.UpArrow) || Input.GetKeyUp(KeyCode.W) ||
                 Input.GetKeyUp(KeyCode.RightArrow) || Input.GetKeyUp(KeyCode.D) ||
                 Input.GetKeyUp(KeyCode.DownArrow) || Input.GetKeyUp(KeyCode.S) ||
                 Input.GetKeyUp(KeyCode.LeftArrow) || Input.GetKeyUp(KeyCode.A))
         {
-            if (m_ePlayerStaus == PLAYER_STATUS.e_MOVE)
+            if (m_ePlayerStatus == PLAYER_STATUS.e_MOVE)
             {
-                m_ePlayerStaus = PLAYER_STATUS.e_STOP;
+                m_ePlayerStatus = PLAYER_STATUS.e_STOP;
             }
         }
     }
@@ -1998,13 +1998,13 @@ public class GameControl : MonoBehaviour
 
         m_objPlayer.GetComponent<PlayerControl>().AutoLockFireButton();
 
-        m_ePlayerStaus = PLAYER_STATUS.e_FIRE;
+        m_ePlayerStatus = PLAYER_STATUS.e_FIRE;
 
     }
 
     public void OnButtonFireRelease() // 발사 버튼 릴리즈
     {
-        m_ePlayerStaus = PLAYER_STATUS.e_STOP;
+        m_ePlayerStatus = PLAYER_STATUS.e_STOP;
         m_objPlayer.SendMessage("SetUsedWeapon", false);
         m_bUsedWeapon = false;
     }
@@ -2025,14 +2025,14 @@ public class GameControl : MonoBehaviour
 
         m_objPlayer.GetComponent<PlayerControl>().AutoLockFireButton();
 
-        m_ePlayerStaus = PLAYER_STATUS.e_PUNCH;
+        m_ePlayerStatus = PLAYER_STATUS.e_PUNCH;
     }
 
     public void OnButtonPunchRelease() // 펀치 버튼 릴리즈
     {
         SetPunch();
 
-        m_ePlayerStaus = PLAYER_STATUS.e_STOP;
+        m_ePlayerStatus = PLAYER_STATUS.e_STOP;
         m_objPlayer.SendMessage("AnimationPlayFade", "Idle");
     }
 
@@ -2200,7 +2200,7 @@ public class GameControl : MonoBehaviour
         m_ibMessageYes.gameObject.SetActive(false);
         m_ibMessageOK.gameObject.SetActive(false);
 
-        m_eMessagBoxType = Type;
+        m_eMessageBoxType = Type;
         m_fMessageTime = 0;
 
         if (bEnable == false)

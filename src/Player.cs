@@ -415,7 +415,7 @@ public class Account
 		}
 	}
 	
-	public void SetSMaxtamina(int nStamina)
+	public void SetMaxStamina(int nStamina)
 	{
 		m_nMaxStamina = nStamina;
 	}

@@ -24,7 +24,7 @@ public class PlayerControl : MonoBehaviour {
     /// </summary>
     private GameObject m_objWeaponRootJnt = null;
     private GameObject m_objWeaponPistol = null;
-    private GameObject m_objWeaponShougun = null;
+    private GameObject m_objWeaponShotgun = null;
     private GameObject m_objWeaponM4 = null;
     private GameObject m_objWeaponAK47 = null;
     private GameObject m_objWeaponUZI = null;
@@ -33,7 +33,7 @@ public class PlayerControl : MonoBehaviour {
 
     protected Collider m_Collider = null;
     protected Animator m_Animator = null;
-    protected Rigidbody m_Rigibody = null;
+    protected Rigidbody m_Rigidbody = null;
 
     /// <summary>
     /// Per-weapon position and rotation offsets read by SetWeapon.
@@ -77,7 +77,7 @@ public class PlayerControl : MonoBehaviour {
     private bool m_bOnClearTag = false;
 
     private GameObject m_objEnemy;
-    private float m_fTempEmenyDist = 0f;
+    private float m_fTempEnemyDist = 0f;
 
     /// <summary>
     /// Four clips each, filled by LoadSound according to the object's layer; SetDamage picks from
@@ -95,7 +95,7 @@ public class PlayerControl : MonoBehaviour {
         m_objCharacter = GetChildObject("SimpleMilitary_Characters");
         m_objWeaponRootJnt = GetChildObject("Weapons_Root_jnt");
         m_objWeaponPistol = GetChildObject("Weapon_Pistol");
-        m_objWeaponShougun = GetChildObject("Weapon_Shotgun");
+        m_objWeaponShotgun = GetChildObject("Weapon_Shotgun");
         m_objWeaponM4 = GetChildObject("Weapon_AssultRifle02");
         m_objWeaponAK47 = GetChildObject("Weapon_AssultRifle01");
         m_objWeaponUZI = GetChildObject("Weapon_SubMachineGun");
@@ -103,7 +103,7 @@ public class PlayerControl : MonoBehaviour {
         m_objWeaponSniper = GetChildObject("Weapon_SniperRifle");
 
         m_Collider = this.GetComponent<CapsuleCollider>();
-        m_Rigibody = GetComponent<Rigidbody>();
+        m_Rigidbody = GetComponent<Rigidbody>();
         // The Animator sits on the character child, not on this object.
         m_Animator = m_objCharacter.GetComponent<Animator>();
         m_Animator.Play("Idle");
@@ -340,7 +340,7 @@ public class PlayerControl : MonoBehaviour {
         {
             m_bDead = true;
             // Making the body kinematic stops physics from pushing the dead player around.
-            m_Rigibody.isKinematic = true;
+            m_Rigidbody.isKinematic = true;
 
             // Picks one of two death animations with equal chance.
             if (Random.Range(0, 2) == 0)
@@ -646,7 +646,7 @@ public class PlayerControl : MonoBehaviour {
         m_bEnableWeapon = bEnable;
 
         m_objWeaponPistol.SetActive(false);
-        m_objWeaponShougun.SetActive(false);
+        m_objWeaponShotgun.SetActive(false);
         m_objWeaponM4.SetActive(false);
         m_objWeaponAK47.SetActive(false);
         m_objWeaponUZI.SetActive(false);
@@ -664,7 +664,7 @@ public class PlayerControl : MonoBehaviour {
         {
             m_objWeaponRootJnt.transform.localPosition = m_wtTransform.ShotgunPos;
             m_objWeaponRootJnt.transform.localRotation = Quaternion.Euler(m_wtTransform.ShotgunRot.x, m_wtTransform.ShotgunRot.y, m_wtTransform.ShotgunRot.z);
-            m_objWeaponShougun.SetActive(bEnable);
+            m_objWeaponShotgun.SetActive(bEnable);
             m_eSelectWeapon = WEAPON_TYPE.e_SHOTGUN;
         }
         else if (eWeapon == WEAPON_TYPE.e_M4)

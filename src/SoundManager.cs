@@ -7,7 +7,7 @@ public class SoundManager : MonoBehaviour
 	private AudioClip m_acItemDrop;
 	private AudioClip m_acItemDropWeapon;
 	private AudioClip m_acItemPickup;
-	private AudioClip m_acItemDestory;
+	private AudioClip m_acItemDestroy;
 	private AudioClip m_acVehiclesAlarm;
 	private AudioClip m_acVehiclesAlarm_chirp;
 	private AudioClip m_acDayOver;
@@ -61,7 +61,7 @@ public class SoundManager : MonoBehaviour
 		m_acItemDrop = LoadAudioClip("Sound/ingame/itemdrop");
 		m_acItemDropWeapon = LoadAudioClip("Sound/ingame/itemdrop_weapon");
 		m_acItemPickup = LoadAudioClip("Sound/ingame/itempickup");
-		m_acItemDestory = LoadAudioClip("Sound/ingame/itemdestory");
+		m_acItemDestroy = LoadAudioClip("Sound/ingame/itemdestory");
 		
 		// Vehicles Alarm
 		m_acVehiclesAlarm = LoadAudioClip("Sound/ingame/car_alarm");
@@ -156,7 +156,7 @@ public class SoundManager : MonoBehaviour
 	
 	public void PlayAudioItemDestroy()
 	{
-		PlayDefaultSound(m_acItemDestory, false);
+		PlayDefaultSound(m_acItemDestroy, false);
 	}
 	
 	public AudioClip LoadAudioClip(string strAudio)

@@ -43,7 +43,7 @@ public class ZombieManager : MonoBehaviour {
 	private GameObject		m_objPlayer							= null;
 
 	private Collider		m_Collider							= null;
-	protected Rigidbody		m_Rigibody							= null;
+	protected Rigidbody		m_Rigidbody							= null;
 
 	// View Depth 결정위한 캐릭터 거리
 	private float			m_fPlayerDistanceX					= 0f;
@@ -163,7 +163,7 @@ public class ZombieManager : MonoBehaviour {
 	private AudioClip		m_acMonsterEat						= null;
 
 	/// <summary>
-	/// Timer for the once-per-second animator and physics culling in UpdatePerfomance.
+	/// Timer for the once-per-second animator and physics culling in UpdatePerformance.
 	/// </summary>
 	private float			m_fCheckTime						= 0f;
 	/// <summary>
@@ -196,7 +196,7 @@ public class ZombieManager : MonoBehaviour {
 
 		// Self
 		m_Collider = GetComponent<CapsuleCollider> ();
-		m_Rigibody = GetComponent<Rigidbody>();
+		m_Rigidbody = GetComponent<Rigidbody>();
 		m_Animator = GetComponent<Animator>();
 
 		// Player Space
@@ -401,13 +401,13 @@ public class ZombieManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Order matters: UpdatePerfomance uses the distance that UpdateMove stored on earlier frames,
+	/// Order matters: UpdatePerformance uses the distance that UpdateMove stored on earlier frames,
 	/// and UpdateMove returns early while attacking, so on attack frames only UpdateAttack moves
 	/// the zombie.
 	/// </summary>
 	void Update () {
 
-		UpdatePerfomance();
+		UpdatePerformance();
 		UpdateMove();
 		UpdateAttack();
 		UpdateHP();
@@ -415,8 +415,8 @@ public class ZombieManager : MonoBehaviour {
 		UpdateRaycast();
 	}
 
-	// Object Perfomance
-	void UpdatePerfomance() {
+	// Object Performance
+	void UpdatePerformance() {
 
 		// 1초 주기로 검사
 		m_fCheckTime += Time.deltaTime;
@@ -434,7 +434,7 @@ public class ZombieManager : MonoBehaviour {
 
 					AnimationPlayFade("Zombie_Idle");
 					m_Animator.enabled = false;
-					m_Rigibody.useGravity = false;
+					m_Rigidbody.useGravity = false;
 					m_Collider.enabled = false;
 				}
 
@@ -444,7 +444,7 @@ public class ZombieManager : MonoBehaviour {
 
 					m_Animator.enabled = true;
 					m_Collider.enabled = true;
-					m_Rigibody.useGravity = true;
+					m_Rigidbody.useGravity = true;
 
 					if (m_eMoveType == MONSTER_MOVE_TYPE.e_WALK)	AnimationPlayFade("Zombie_Walk");
 					else if (m_eMoveType == MONSTER_MOVE_TYPE.e_RUN)	AnimationPlayFade("Walk");
@@ -520,7 +520,7 @@ public class ZombieManager : MonoBehaviour {
 				// from 30 units.
 				if (m_fPlayerDistance < 25 + nBossRange) {
 
-					// Skipped while culling has the animator disabled; UpdatePerfomance starts the
+					// Skipped while culling has the animator disabled; UpdatePerformance starts the
 					// move animation itself when it re-enables it.
 					if (m_bMove == false && m_Animator.enabled == true) {
 
@@ -703,7 +703,7 @@ public class ZombieManager : MonoBehaviour {
 				m_nAttackFlag = 0;
 				m_fAttackTime = 0f;
 				m_bAttack = false;
-				m_Rigibody.isKinematic = false;
+				m_Rigidbody.isKinematic = false;
 			}
 		}
 
@@ -903,7 +903,7 @@ public class ZombieManager : MonoBehaviour {
 
 		// Every hit zeroes the shared combo counter and raises the flag, keeping the combo
 		// running.
-		DataManager.Instance.m_fComboFalgCount = 0f;
+		DataManager.Instance.m_fComboFlagCount = 0f;
 		DataManager.Instance.m_bComboFlag = true;
 
 
@@ -914,7 +914,7 @@ public class ZombieManager : MonoBehaviour {
 			// Without a collider the rigidbody would fall under gravity, so Y is frozen to keep
 			// the corpse in place.
 			m_Collider.enabled = false;
-			m_Rigibody.constraints = RigidbodyConstraints.FreezePositionY;
+			m_Rigidbody.constraints = RigidbodyConstraints.FreezePositionY;
 			m_nDeadMotion = Random.Range(0, 2);
 
 			if (m_nDeadMotion == 0) m_Animator.CrossFade("Death_01", 0.5f);
@@ -983,7 +983,7 @@ public class ZombieManager : MonoBehaviour {
 			}
 		}
 
-		DataManager.Instance.m_fComboFalgCount = 0f;
+		DataManager.Instance.m_fComboFlagCount = 0f;
 		DataManager.Instance.m_bComboFlag = true;
 
 		if (m_fHP <= 0f) {
@@ -991,7 +991,7 @@ public class ZombieManager : MonoBehaviour {
 			m_bDead = true;
 			
 			m_Collider.enabled = false;
-			m_Rigibody.constraints = RigidbodyConstraints.FreezePositionY;
+			m_Rigidbody.constraints = RigidbodyConstraints.FreezePositionY;
 			m_nDeadMotion = Random.Range(0, 2);
 			
 			if (m_nDeadMotion == 0) m_Animator.CrossFade("Death_01", 0.5f);
@@ -1347,7 +1347,7 @@ public class ZombieManager : MonoBehaviour {
 					SoundManager.Instance.PlayAudioClip(m_acMonsterEat, true);
 
 					m_Collider.enabled = false;
-					m_Rigibody.constraints = RigidbodyConstraints.FreezePositionY;
+					m_Rigidbody.constraints = RigidbodyConstraints.FreezePositionY;
 				}
 
 			// Attack
@@ -1360,7 +1360,7 @@ public class ZombieManager : MonoBehaviour {
 					m_bAttack = true;
 					m_bMove = false;
 					m_nAttackFlag = 0;
-					m_Rigibody.isKinematic = true;
+					m_Rigidbody.isKinematic = true;
 
 					if (m_eMoveType == MONSTER_MOVE_TYPE.e_RUN)
 						AnimationPlayFade("Zombie_Walk");
@@ -1412,7 +1412,7 @@ public class ZombieManager : MonoBehaviour {
 					SoundManager.Instance.PlayAudioClip(m_acMonsterEat, true);
 
 					m_Collider.enabled = false;
-					m_Rigibody.constraints = RigidbodyConstraints.FreezePositionY;
+					m_Rigidbody.constraints = RigidbodyConstraints.FreezePositionY;
 				}
 			} 
 			
