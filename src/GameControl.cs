@@ -334,7 +334,7 @@ public class GameControl : MonoBehaviour
         ScreenSpaceAmbientOcclusion cameraSAO = GetComponent<ScreenSpaceAmbientOcclusion>();
         Light dir = GameObject.Find("Directional light").GetComponent<Light>();
 
-        if (DataManager.Instance.GetAccount().m_nGraphics <= 0)
+        if (DataManager.Instance.GetAccount().m_nGraphics <= (int)eGraphicsOption.LOW)
         {
             if (cameraVC)
                 cameraVC.enabled = false;
@@ -351,7 +351,7 @@ public class GameControl : MonoBehaviour
                 DataManager.Instance.m_Resolution.bChangeResolution = true;
             }
         }
-        else if (DataManager.Instance.GetAccount().m_nGraphics <= 1)
+        else if (DataManager.Instance.GetAccount().m_nGraphics <= (int)eGraphicsOption.MEDIUM_LOW)
         {
             if (cameraBF)
                 cameraBF.enabled = false;
@@ -365,7 +365,7 @@ public class GameControl : MonoBehaviour
                 DataManager.Instance.m_Resolution.bChangeResolution = true;
             }
         }
-        else if (DataManager.Instance.GetAccount().m_nGraphics <= 2)
+        else if (DataManager.Instance.GetAccount().m_nGraphics <= (int)eGraphicsOption.MEDIUM)
         {
             if (cameraBF)
                 cameraBF.enabled = false;
@@ -379,7 +379,7 @@ public class GameControl : MonoBehaviour
                 DataManager.Instance.m_Resolution.bChangeResolution = true;
             }
         }
-        else if (DataManager.Instance.GetAccount().m_nGraphics <= 3)
+        else if (DataManager.Instance.GetAccount().m_nGraphics <= (int)eGraphicsOption.NORMAL)
         {
             if (cameraSAO)
                 cameraSAO.enabled = false;

@@ -493,9 +493,9 @@ public class ZombieManager : MonoBehaviour {
 			if (m_objPlayer) {
 
 				// Ready 화면 
-				if (DataManager.Instance.m_nGameState == 1) {
+				if (DataManager.Instance.m_nGameState == GAME_STATE.E_READY) {
 
-					// On the ready screen (game state 1), the rolled extra speed is replaced by a
+					// On the ready screen (E_READY), the rolled extra speed is replaced by a
 					// fixed 0.15, 0.3 or 0.6. Nothing here restores the rolled value, so the fixed
 					// speed stays after the state changes.
 					if (m_eMoveType == MONSTER_MOVE_TYPE.e_WALK)	m_fAddMoveSpeed = 0.15f;
@@ -541,7 +541,7 @@ public class ZombieManager : MonoBehaviour {
 					objLookAt.y = transform.position.y;
 
 					// 타겟 방향으로 회전 (Y축만 록하자)
-					if (DataManager.Instance.m_nGameState != 1)
+					if (DataManager.Instance.m_nGameState != GAME_STATE.E_READY)
 						transform.LookAt(objLookAt);
 
 					// Howl Sound
