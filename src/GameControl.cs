@@ -592,8 +592,8 @@ public class GameControl : MonoBehaviour
         if (DataManager.Instance.m_nFireCount <= 0)
             DataManager.Instance.m_nFireCount = 1;
 
-        float fHitRate = (float)DataManager.Instance.m_nHitZombie / (float)DataManager.Instance.m_nFireCount;
-        float fZombieKill = (float)DataManager.Instance.m_nKillZombie / (float)DataManager.Instance.m_nZombieCount;
+        float fHitRate = (float)DataManager.Instance.m_nHitZombie / DataManager.Instance.m_nFireCount;
+        float fZombieKill = (float)DataManager.Instance.m_nKillZombie / DataManager.Instance.m_nZombieCount;
         m_lbHitRate.text = "Hit Rate : " + ((int)(fHitRate * 100)).ToString() + "%";
         m_lbZombieKill.text = "Zombies Kills : " + DataManager.Instance.m_nKillZombie.ToString();
         m_lbCombo.text = "Max Combo : " + DataManager.Instance.m_nMaxCombo.ToString();
@@ -855,7 +855,7 @@ public class GameControl : MonoBehaviour
     {
         float fHP = 0;
         float fAttack = m_stWeapon[nWeaponSlot].nDamage;
-        float fRange = UnityEngine.Random.Range(0, m_stWeapon[nWeaponSlot].nDamageRange);
+        float fRange = Random.Range(0, m_stWeapon[nWeaponSlot].nDamageRange);
         if (Random.Range(0, 2) == 0)
         {
             fHP = fAttack + (fAttack * fRange / 100);

@@ -116,7 +116,7 @@ public class PlayerControl : MonoBehaviour {
         m_nLevel = DataManager.Instance.GetAccount().GetPlayer().GetLevel();
         // Max HP grows by base * (0.15 + level * 0.01) for each level above 1; base 100 at level 5
         // gives 100 + 100 * 0.20 * 4 = 180, and level 1 gives the base value.
-        m_fMaxHP = DataManager.Instance.GetPlayerData().GetHP(m_nID) + DataManager.Instance.GetPlayerData().GetHP(m_nID) * (0.15f + (float)m_nLevel * 0.01f) * (m_nLevel-1);
+        m_fMaxHP = DataManager.Instance.GetPlayerData().GetHP(m_nID) + DataManager.Instance.GetPlayerData().GetHP(m_nID) * (0.15f + m_nLevel * 0.01f) * (m_nLevel-1);
         m_fHP = m_fMaxHP;
 
         // Endurance gains 10% of its base per level above 1, so base 50 at level 3 gives 60; the

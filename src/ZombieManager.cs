@@ -886,9 +886,6 @@ public class ZombieManager : MonoBehaviour {
 		// Stat
 		DataManager.Instance.m_nHitZombie++;
 
-		// Accuracy
-		float fAccuracy = ((float)DataManager.Instance.m_nHitZombie/(float)DataManager.Instance.m_nFireCount);
-
 		// Combo
 		if (DataManager.Instance.m_bComboFlag == true) {
 
