@@ -196,16 +196,16 @@ public class GameControl : MonoBehaviour
 
         DataManager.Instance.m_nGameState = (int)GAME_STATE.e_GameControl;
 
-        float[] camdist = new float[32];
-        float[] camdist2 = new float[32];
+        float[] fCullDistances = new float[32];
+        float[] fMiniMapCullDistances = new float[32];
         for (int j = 0; j < 32; j++)
         {
-            camdist[j] = 36;
-            camdist2[j] = 8;
+            fCullDistances[j] = 36;
+            fMiniMapCullDistances[j] = 8;
         }
 
-        Camera.main.layerCullDistances = camdist;
-        m_MiniMapCamera.layerCullDistances = camdist2;
+        Camera.main.layerCullDistances = fCullDistances;
+        m_MiniMapCamera.layerCullDistances = fMiniMapCullDistances;
 
         InitResult();
         InitStageTimer();
@@ -547,7 +547,7 @@ public class GameControl : MonoBehaviour
         if (m_bResult == true)
             return;
 
-        float fRange = 0;
+        float fStarScore = 0;
 
         m_bResult = bEnable;
         DataManager.Instance.m_bResult = bEnable;
@@ -600,39 +600,39 @@ public class GameControl : MonoBehaviour
 
         if (m_bCritical == false)
         {
-            fRange += 0.5f;
+            fStarScore += 0.5f;
             m_sprResultCheck3.enabled = true;
         }
 
         if (fHitRate >= 0.7f)
         {
-            fRange += 1;
+            fStarScore += 1;
             m_sprResultCheck2.enabled = true;
         }
         else if (fHitRate >= 0.5f)
-            fRange += 0.5f;
+            fStarScore += 0.5f;
 
 
         if (fZombieKill >= 0.6f)
         {
-            fRange += 1;
+            fStarScore += 1;
             m_sprResultCheck4.enabled = true;
         }
         else if (fZombieKill >= 0.4f)
-            fRange += 0.5f;
+            fStarScore += 0.5f;
 
 
         if (DataManager.Instance.m_nMaxCombo >= 70)
-            fRange += 1;
+            fStarScore += 1;
         else if (DataManager.Instance.m_nMaxCombo >= 50)
-            fRange += 0.5f;
+            fStarScore += 0.5f;
         else if (DataManager.Instance.m_nMaxCombo >= 30)
-            fRange += 0.3f;
+            fStarScore += 0.3f;
 
         if (m_objPlayer.GetComponent<PlayerControl>().GetHP() > 0)
         {
-            fRange += 0.5f;
-            m_nResultStarCount = (int)fRange;
+            fStarScore += 0.5f;
+            m_nResultStarCount = (int)fStarScore;
             m_sprResultCheck1.enabled = true;
         }
         else
@@ -853,25 +853,25 @@ public class GameControl : MonoBehaviour
 
     void SetPlayerToMonsterDamage(int nWeaponSlot)
     {
-        float fHP = 0;
+        float fDamage = 0;
         float fAttack = m_stWeapon[nWeaponSlot].nDamage;
         float fRange = Random.Range(0, m_stWeapon[nWeaponSlot].nDamageRange);
         if (Random.Range(0, 2) == 0)
         {
-            fHP = fAttack + (fAttack * fRange / 100);
+            fDamage = fAttack + (fAttack * fRange / 100);
         }
         else
         {
-            fHP = fAttack - (fAttack * fRange / 100);
+            fDamage = fAttack - (fAttack * fRange / 100);
         }
 
         int nRandom = Random.Range(0, 100);
         if (nRandom < m_fCritical)
         {
-            fHP *= 2;
+            fDamage *= 2;
         }
 
-        DataManager.Instance.GetAccount().GetPlayer().SetAttack((int)fHP);
+        DataManager.Instance.GetAccount().GetPlayer().SetAttack((int)fDamage);
     }
 
     private void SpawnMonster()

@@ -353,8 +353,8 @@ public class PlayerControl : MonoBehaviour {
             }
 
             // Index 0 to 3, matching the four death clips.
-            int nHit = Random.Range(0, 4);
-            SoundManager.Instance.PlayAudioClip(m_acPlayerDeath[nHit]);
+            int nDeathSound = Random.Range(0, 4);
+            SoundManager.Instance.PlayAudioClip(m_acPlayerDeath[nDeathSound]);
         }
     }
 

@@ -35,9 +35,9 @@ public class PunchController : MonoBehaviour {
             col.transform.Translate(Vector3.back);
             // Integer Random.Range excludes the maximum, so damage is 4 to 9; the enemy must carry
             // a ZombieManager.
-            int fDamage = Random.Range(4, 10);
+            int nDamage = Random.Range(4, 10);
             print("damage enter");
-            col.gameObject.GetComponent<ZombieManager>().SetPunchDamage(fDamage);
+            col.gameObject.GetComponent<ZombieManager>().SetPunchDamage(nDamage);
             int nSoundHit = Random.Range(0, 4);
             SoundManager.Instance.PlayAudioClip(m_acHit[nSoundHit]);
         }

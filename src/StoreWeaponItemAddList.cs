@@ -39,17 +39,17 @@ public class StoreWeaponItemAddList : MonoBehaviour {
 		new_go.transform.parent = transform;
 		new_go.transform.localScale = new Vector3(1,1,1);
 			
-		UILabel[] uilModes;
-		uilModes = new_go.GetComponentsInChildren<UILabel>();
+		UILabel[] uilLabels;
+		uilLabels = new_go.GetComponentsInChildren<UILabel>();
 			
-		uilModes[0].text = strName;
-		uilModes[2].text = nPrice.ToString();
+		uilLabels[0].text = strName;
+		uilLabels[2].text = nPrice.ToString();
 			
-		UISprite[] uistrIcon;
-		uistrIcon = new_go.GetComponentsInChildren<UISprite>();
-		uistrIcon[0].spriteName = "Gun_" + strPic;
-		if(bCash == true) { uistrIcon[1].spriteName = "ui_cash"; }
-		else { uistrIcon[1].spriteName = "ui_gold"; }
+		UISprite[] uisIcons;
+		uisIcons = new_go.GetComponentsInChildren<UISprite>();
+		uisIcons[0].spriteName = "Gun_" + strPic;
+		if(bCash == true) { uisIcons[1].spriteName = "ui_cash"; }
+		else { uisIcons[1].spriteName = "ui_gold"; }
 			
 		UIButton uibButton = new_go.GetComponentInChildren<UIButton>();
 		uibButton.GetComponent<UIButtonMessage>().target = GameObject.Find("UI Root");

@@ -534,15 +534,15 @@ public class ZombieManager : MonoBehaviour {
 					transform.Translate(Vector3.forward * Time.deltaTime * (1f+m_fAddMoveSpeed));
 
 					// 타겟과 좀비의 Y 맞추기
-					Vector3 objLookAt = m_objPlayer.transform.position;
+					Vector3 vecLookAt = m_objPlayer.transform.position;
 					// Flattening the target height keeps LookAt from pitching the zombie. On the
 					// ready screen it doesn't turn at all, so it walks straight along its spawn
 					// facing.
-					objLookAt.y = transform.position.y;
+					vecLookAt.y = transform.position.y;
 
 					// 타겟 방향으로 회전 (Y축만 록하자)
 					if (DataManager.Instance.m_nGameState != GAME_STATE.E_READY)
-						transform.LookAt(objLookAt);
+						transform.LookAt(vecLookAt);
 
 					// Howl Sound
 					m_fHowlSoundTime += Time.deltaTime;
@@ -717,8 +717,8 @@ public class ZombieManager : MonoBehaviour {
 		if (m_objPlayer == null) return;
 
 		// 플레이어와의 거리
-		Vector3 objPlayerPos = m_objPlayer.transform.position;
-		Vector3 objDistance = objPlayerPos - transform.position;
+		Vector3 vecPlayerPos = m_objPlayer.transform.position;
+		Vector3 vecDistance = vecPlayerPos - transform.position;
 
 		// UI Wolrd Position Setting
 		Vector3 vecScreenPoint = Camera.main.WorldToViewportPoint(transform.position);
@@ -726,11 +726,11 @@ public class ZombieManager : MonoBehaviour {
 		// space, then nudged by offsets that grow with the player offset. With the player 10 units
 		// further along Z, the bar moves left by 0.18 + 0.125.
 		Vector3 vecScreenToUI = UICamera.mainCamera.ViewportToWorldPoint(vecScreenPoint);
-		Vector3 vecUIPoint = new Vector3(vecScreenToUI.x-0.18f-objDistance.z*0.0125f, vecScreenToUI.y+0.4f-objDistance.x*0.007f, 0f);
+		Vector3 vecUIPoint = new Vector3(vecScreenToUI.x-0.18f-vecDistance.z*0.0125f, vecScreenToUI.y+0.4f-vecDistance.x*0.007f, 0f);
 
 		// Scale starts from the zombie's own scale and shrinks by 0.015 per unit of X offset to
 		// the player; the damage numbers use 0.6 of this.
-		Vector3 vecScale = new Vector3(transform.localScale.x-objDistance.x*0.015f, transform.localScale.y-objDistance.x*0.015f, transform.localScale.z);
+		Vector3 vecScale = new Vector3(transform.localScale.x-vecDistance.x*0.015f, transform.localScale.y-vecDistance.x*0.015f, transform.localScale.z);
 
 		if (m_sldHPBar) {
 
@@ -787,11 +787,11 @@ public class ZombieManager : MonoBehaviour {
 			// before the deferred Destroy takes effect.
 			m_fDeadTime = -3000f;
 
-			GameObject objCircle = Instantiate(Resources.Load("Effect/SmokePuff")) as GameObject;
-			objCircle.transform.position = transform.position;
+			GameObject objSmoke = Instantiate(Resources.Load("Effect/SmokePuff")) as GameObject;
+			objSmoke.transform.position = transform.position;
 			// Parenting first makes the local offset below relative to the corpse's facing;
 			// unparenting afterwards keeps the smoke alive when the zombie is destroyed.
-			objCircle.transform.parent = transform;
+			objSmoke.transform.parent = transform;
 
 			// Drop Item
 			OnDropItem(transform.position);
@@ -799,11 +799,11 @@ public class ZombieManager : MonoBehaviour {
 			// Death_01 (motion 0) puts the smoke 1.7 units back along local Z; Death_02 puts it
 			// only 0.3 back.
 			if (m_nDeadMotion == 0)
-				objCircle.transform.localPosition = new Vector3(0f, 0.7f, -1.7f);
+				objSmoke.transform.localPosition = new Vector3(0f, 0.7f, -1.7f);
 			else
-				objCircle.transform.localPosition = new Vector3(0f, 0.7f, -0.3f);
+				objSmoke.transform.localPosition = new Vector3(0f, 0.7f, -0.3f);
 
-			objCircle.transform.parent = null;
+			objSmoke.transform.parent = null;
 
 			Destroy(transform.gameObject);
 		}
