@@ -1,4 +1,4 @@
-// Jobs 17 to 19: the data tables, the save file and the account's rules.
+// The data tables, the save file and the account's rules.
 using System.IO;
 using System.Linq;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Jobs 7 to 16 and 21 in the InGame scene, through the host's commands and the game's scripts.
+// The InGame scene, through the host's commands and the game's scripts.
 using System.Linq;
 using UnityEngine;
 using Xunit;

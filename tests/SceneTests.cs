@@ -1,4 +1,4 @@
-// Jobs 1, 3, 6 and 22 from the host's scenes: the logo, login, the store list, the sign light.
+// The host's scenes: the logo, login, the store list, the sign light.
 using System.Linq;
 using UnityEngine;
 using Xunit;

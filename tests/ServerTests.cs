@@ -1,5 +1,5 @@
-// Jobs 2, 4, 5, 14 and 20 against the server stand-in, and the mended device id, device binding
-// and stage figures.
+// The title, warning, version update and result flows and PHP against the server stand-in, with
+// the device id, device binding and stage figures.
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;

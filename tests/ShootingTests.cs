@@ -1,4 +1,4 @@
-// Job 9 and the round that GameControl fires (bulletController): auto-lock, damage, stats, reload
+// Shooting and the round that GameControl fires (bulletController): auto-lock, damage, stats, reload
 // and the car alarm.
 using UnityEngine;
 using Xunit;
