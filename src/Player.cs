@@ -182,10 +182,10 @@ public class Account
 			{
 				if (m_InventoryWeapons[j].nID > m_InventoryWeapons[j + 1].nID)
 				{
-					InventoryWeapons nTemp = m_InventoryWeapons[j];
+					InventoryWeapons stTemp = m_InventoryWeapons[j];
 					
 					m_InventoryWeapons[j] = m_InventoryWeapons[j + 1];
-					m_InventoryWeapons[j + 1] = nTemp;
+					m_InventoryWeapons[j + 1] = stTemp;
 				}
 			}
 		}
@@ -231,10 +231,10 @@ public class Account
 			{
 				if (m_InventoryItems[j].nID > m_InventoryItems[j + 1].nID)
 				{
-					InventoryItems nTemp = m_InventoryItems[j];
+					InventoryItems stTemp = m_InventoryItems[j];
 					
 					m_InventoryItems[j] = m_InventoryItems[j + 1];
-					m_InventoryItems[j + 1] = nTemp;
+					m_InventoryItems[j + 1] = stTemp;
 				}
 			}
 		}
